@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 
-using Core = X.Core.CoreClient;
+using X.Framework;
 using X.Framework.Drawing;
-using X.Framework.Central;
+using static X.Framework.Central;
 
 namespace X.Projects.GWP
 {

@@ -4,7 +4,6 @@ using X.Framework;
 using X.Framework.IO;
 using X.Framework.UO;
 using X.Framework.Ultima;
-using X.Framework.Ultima.Serialization;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;

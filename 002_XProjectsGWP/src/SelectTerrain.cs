@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using X.Framework.Ultima;
-using X.Projects.GWP.Gumps.Properties;
 using X.Projects.GWP.Transitions;
 #endregion
 

@@ -7,11 +7,7 @@ using System.Collections.Generic;
 using X.Framework;
 using X.Framework.IO;
 
-using X.Projects.GWP.Global;
-using X.Projects.GWP.Map;
-using X.Projects.GWP.Settings;
 using X.Projects.GWP.Transitions;
-using X.Projects.GWP.Initialize;
 
 namespace X.Projects.GWP
 {

@@ -23,7 +23,7 @@ namespace X.Projects.GWP.Transitions
         public Terrain(string name, byte id, ushort tileid, Color color, bool random)
         {
             _Name = name;
-            _Tile = Transitions.Tile.AddTile(tileid);
+            _Tile = Tile.AddTile(tileid);
             _RGB = RGB.Set(color);
             _Transition = id;
             _Random = random;
@@ -109,7 +109,7 @@ namespace X.Projects.GWP.Transitions
         public ushort TileID
         {
             get { return _Tile.ID; }
-            set { _Tile = Transitions.Tile.AddTile(value); }
+            set { _Tile = Tile.AddTile(value); }
         }
 
         [XmlAttribute("R")]
