@@ -401,7 +401,7 @@ namespace X.Projects.GWP
             ToolStripMenuItem tsmi = (ToolStripMenuItem)sender;
             // Tag holds the ManagerGroup set in Client_Load. Starting a directory path opens it in
             // the shell's file browser.
-            Process.Start(Manager.GetDirectoryPath((ManagerGroup)tsmi.Tag));
+            Manager.OpenWebBrowser(Manager.GetDirectoryPath((ManagerGroup)tsmi.Tag));
         }
 
         /// <summary>

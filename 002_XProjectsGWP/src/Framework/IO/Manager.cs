@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -61,11 +62,15 @@ namespace X.Framework.IO
         }
 
         /// <summary>
-        /// Opens the address with the desktop's browser.
+        /// Opens the address, or a folder, with the desktop's opener. Off Windows that is
+        /// xdg-open, which Mono's Process.Start does not reach for a folder or an address.
         /// </summary>
         public static void OpenWebBrowser(string url)
         {
-            Process.Start(url);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Process.Start(url);
+            else
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + url + "\"") { UseShellExecute = false });
         }
 
         public static void XmlSerialize<T>(string file, T value)
