@@ -105,7 +105,7 @@ namespace X.Projects.GWP.Transitions
 
         public void SaveACO(string name, System.Collections.Generic.List<RGBText> list, RGBType t)
         {
-            int count = list.Count - 1;
+            int count = list.Count;
 
             FileStream aco_stream = new FileStream(Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Photoshop), name + ".aco"), FileMode.Create);
             BinaryWriter aco_writer = new BinaryWriter(aco_stream);
