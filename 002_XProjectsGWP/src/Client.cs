@@ -608,9 +608,14 @@ namespace X.Projects.GWP
             int ret = Central.RunPatch(true);
 
             if (ret == 1)
+            {
                 Process.Start(
                     System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe"),
                     string.Format("\"{0}\" \"{1}\"", Central.Project.ShortName, Central.Project.Name));
+                // The updater ends GWP by its process name, which Mono reports as its own, so
+                // GWP ends itself as well.
+                Exit();
+            }
             else
                 MessageBox.Show("There are currently no updates right now.");
         }

@@ -140,6 +140,14 @@ namespace GWP.Tests
             return _Thread.Join(TimeSpan.FromSeconds(30));
         }
 
+        /// <summary>
+        /// Waits for the program to end by itself.
+        /// </summary>
+        public bool Ended()
+        {
+            return _Thread.Join(TimeSpan.FromSeconds(30));
+        }
+
         public void Dispose()
         {
             Exit("exitToolStripMenuItem");

@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Windows.Forms;
 using X.Framework;
-using X.Framework.IO;
 using Xunit;
 
 namespace GWP.Tests
@@ -55,49 +55,40 @@ namespace GWP.Tests
         }
 
         [Fact]
-        public void RunPatchFetchesAPatchOnceAndTheUpdaterWritesItsFiles()
+        public void CheckUpdateFetchesThePatchAndTheUpdaterWritesItAndStartsGWPAgain()
         {
             string served = Path.Combine(App.Root, "served");
             string target = Path.Combine(App.Root, "patched");
+            string restarted = Path.Combine(App.Root, "restarted");
+            string restart = Path.Combine(App.Root, "restart.sh");
             Directory.CreateDirectory(served);
             File.WriteAllText(Path.Combine(App.Root, "a.txt"), "first file");
             File.WriteAllText(Path.Combine(App.Root, "b.txt"), "second file");
+            File.WriteAllText(restart, "#!/bin/sh\ntouch \"" + restarted + "\"\n");
+            App.Run("chmod", "+x \"" + restart + "\"");
 
-            using (new App())
+            using (App app = new App())
             using (Server server = new Server(served))
             {
                 Central.SetSetting("UpdateUrl", server.Url);
-                Assert.Equal(0, Central.RunPatch(true));
+                // What the updater starts again once it is done.
+                Central.SetSetting("ExePath", restart);
+
+                // Nothing published: Check Update says there are no updates.
+                App.ClickToDialog(() => App.Field<ToolStripMenuItem>(App.Client, "checkUpdateToolStripMenuItem").PerformClick(), "MessageBoxForm", dialog => dialog.Close());
 
                 App.Run(Path.Combine(App.Stubs, "make-patch"), string.Format("\"{0}\" \"{1}={2}\" \"{3}={4}\"", served,
                     Path.Combine(target, "a.txt"), Path.Combine(App.Root, "a.txt"), Path.Combine(target, "sub", "b.txt"), Path.Combine(App.Root, "b.txt")));
 
-                Assert.Equal(1, Central.RunPatch(true));
-                string patches = Path.Combine(App.DataPath, "~_Core", "~_Patches");
-                Assert.Equal(3, Directory.GetFiles(patches).Length);
+                App.Click("checkUpdateToolStripMenuItem");
+                Assert.True(app.Ended());
+                App.Wait(() => File.Exists(restarted));
+
+                Assert.Equal("first file", File.ReadAllText(Path.Combine(target, "a.txt")));
+                Assert.Equal("second file", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
+                Assert.Empty(Directory.GetFiles(Path.Combine(App.DataPath, "~_Core", "~_Patches")));
                 Assert.Equal(0, Central.RunPatch(true));
             }
-
-            // The updater as GWP starts it, for a process that is not running, then GWP's start
-            // again: here a program that does nothing.
-            Central.SetSetting("ExePath", "/bin/true");
-            TextWriter output = Console.Out;
-            StringWriter console = new StringWriter();
-            Console.SetOut(console);
-            Console.SetIn(new StringReader(""));
-            try
-            {
-                X.Updater.Program.Main(new[] { "GWPNotRunning", Central.Project.Name });
-            }
-            finally
-            {
-                Console.SetOut(output);
-            }
-
-            Assert.Contains("Done.", console.ToString());
-            Assert.Equal("first file", File.ReadAllText(Path.Combine(target, "a.txt")));
-            Assert.Equal("second file", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
-            Assert.Empty(Directory.GetFiles(Path.Combine(App.DataPath, "~_Core", "~_Patches")));
         }
 
         [Fact]

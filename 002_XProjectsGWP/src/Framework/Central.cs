@@ -81,6 +81,15 @@ namespace X.Framework
         public static void SetSetting(string name, string value)
         {
             GRegKey.GetKey(Project.Name).SetRegString(Registry.LocalMachine, name, value);
+
+            // Mono writes its registry to disk a few seconds after a change; the updater, another
+            // process, reads these values.
+            foreach (RegistryKey hive in new RegistryKey[] { Registry.LocalMachine, Registry.CurrentUser })
+            {
+                RegistryKey key = hive.OpenSubKey("SOFTWARE\\" + Project.Name);
+                if (key != null)
+                    key.Flush();
+            }
         }
         #endregion
 
