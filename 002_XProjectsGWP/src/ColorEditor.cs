@@ -445,11 +445,11 @@ namespace X.Projects.GWP
             for (int i = 0; i < ArtCache.LandArts.Count; i++)
                 x_TileID.Items.Add((ushort)ArtCache.LandArts[i].Index);
            
+            // This must be set before the list draws its items or a selection event casts them.
+            x_Type = RGBType.Terra;
+
             foreach (Terrain t in Core.TerrainCollection.Terrains)
                 x_ColorList.Items.Add(t);
-
-            // This must be set before any selection event casts the list items.
-            x_Type = RGBType.Terra;
 
             x_LandscapeLab.Visible = true;
             x_ArtPicture.Visible = true;

@@ -57,7 +57,7 @@ namespace X.Projects.GWP
             Core.Client.WriteLine(Utility.CompletedTimeStamp(swm));
             if (!swm.IsRunning)
                 swm.Start();
-            swm.Reset();
+            swm.Restart();
             #endregion
             Core.Client.FindForm<MapCompile>().CompileText("Compile Progress");
             Core.Client.WriteLine("Compiling Map...");
@@ -271,7 +271,7 @@ namespace X.Projects.GWP
                 Core.Client.WriteLine(Utility.CompletedTimeStamp(swm));
                 if (!swm.IsRunning)
                     swm.Start();
-                swm.Reset();
+                swm.Restart();
                 Core.Client.WriteLine();
                 Core.Client.WriteLine("Loading the Static Import Tiles... --> "+ DateTime.Now.ToString());
                 // Runs before the static files are written, so they reflect _Statics as it is
@@ -377,7 +377,7 @@ namespace X.Projects.GWP
             terraform.Image = new Bitmap(width, m.MapSize.Height, PixelFormat.Format8bppIndexed);
             terraform.Image.Palette = Core.AltitudeCollection.GetPalette();
             d = terraform.Image.LockBits(r, ImageLockMode.ReadWrite, PixelFormat.Format8bppIndexed);
-            sw.Reset();
+            sw.Restart();
             Core.Client.Write("Rendering Altitude Map...");
             terraform.DoRenderProgress(progressbars[0], m, d.Scan0, d.Stride);
             terraform.Image.UnlockBits(d);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using X.Framework;
 using X.Framework.IO;
@@ -55,16 +54,19 @@ namespace X.Projects.GWP
             parse.SendMessage("Loading Maps...");
             Core.Maps = File.Exists(Core.MapsFile) ? Manager.XmlDeserialize<List<MapInfo>>(Core.MapsFile) : new List<MapInfo>();
 
+            // File > Exit and the tray's Quit only set DoKill; the loop ends once it is set.
             Central.DoKill = false;
-            Core.Client.Show();
-
-            while (!Central.DoKill)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            Application.Idle += EndOnKill;
+            Application.Run(Core.Client);
+            Application.Idle -= EndOnKill;
 
             Core.Client.Dispose();
+        }
+
+        private static void EndOnKill(object sender, EventArgs e)
+        {
+            if (Central.DoKill)
+                Application.ExitThread();
         }
         #endregion
     }

@@ -77,6 +77,11 @@ namespace GWP.Tests
                 Assert.Equal(768, act.Length);
                 Assert.Equal(new byte[] { 16, 16, 16 }, act.Skip(16 * 3).Take(3));
                 Assert.Equal(new byte[] { 255, 255, 255 }, act.Skip(255 * 3).Take(3));
+
+                // The list switches back to terrains, drawn as terrains.
+                App.UI(() => App.Field<Button>(form, "x_LoadTerrains").PerformClick());
+                App.UI(() => App.Field<ListBox>(form, "x_ColorList").Refresh());
+                Assert.Equal("[0] -Empty-", App.UI(() => App.Field<ListBox>(form, "x_ColorList").Items[0].ToString()));
             }
         }
     }

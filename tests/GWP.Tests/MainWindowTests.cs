@@ -23,14 +23,15 @@ namespace GWP.Tests
                     App.Click(link);
 
                 App.Wait(() => File.Exists(App.OpenerLog) && File.ReadAllLines(App.OpenerLog).Length == 5);
+                // The opener runs apart for each, so the lines come in any order.
                 Assert.Equal(new[]
                 {
                     Path.Combine(App.DataPath, "Statics"),
-                    "http://www.mapmaker.example/donate.php",
+                    "http://uo.shard-two.example",
                     "http://www.mapmaker.example",
-                    "http://www.shard-one.example",
-                    "http://uo.shard-two.example"
-                }, File.ReadAllLines(App.OpenerLog).OrderBy(l => l.StartsWith("http") ? 1 : 0));
+                    "http://www.mapmaker.example/donate.php",
+                    "http://www.shard-one.example"
+                }, File.ReadAllLines(App.OpenerLog).OrderBy(l => l, System.StringComparer.Ordinal));
             }
         }
 

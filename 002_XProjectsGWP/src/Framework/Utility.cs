@@ -27,12 +27,12 @@ namespace X.Framework
         }
 
         /// <summary>
-        /// Stops the watch and returns the log line with the time it ran.
+        /// Stops the watch and returns the time it ran.
         /// </summary>
         public static string CompletedTimeStamp(Stopwatch watch)
         {
             watch.Stop();
-            return "Completed in " + ReturnTimeStampInfo(watch.Elapsed);
+            return ReturnTimeStampInfo(watch.Elapsed);
         }
 
         /// <summary>

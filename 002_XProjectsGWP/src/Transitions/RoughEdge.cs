@@ -32,7 +32,7 @@ namespace X.Projects.GWP.Transitions
 
         #region Fields
         private Rule[] _Rules = new Rule[0];
-        private Dictionary<string, short> _Checks = new Dictionary<string, short>();
+        private Dictionary<long, short> _Checks = new Dictionary<long, short>();
         #endregion
 
         #region Properties
@@ -81,9 +81,9 @@ namespace X.Projects.GWP.Transitions
             return _Checks.TryGetValue(ToKey(terrain, tile, edge), out z) ? z : (short)0;
         }
 
-        private static string ToKey(byte terrain, ushort tile, Edges edge)
+        private static long ToKey(byte terrain, ushort tile, Edges edge)
         {
-            return terrain + ":" + tile + ":" + edge;
+            return ((long)terrain << 32) | ((long)tile << 8) | (long)edge;
         }
         #endregion
     }
