@@ -209,8 +209,6 @@ namespace X.Projects.GWP
             // 
             // StaticSet
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(440, 300);
             this.Controls.Add(this._ImportList);
             this.Controls.Add(this._ImportProperty);
