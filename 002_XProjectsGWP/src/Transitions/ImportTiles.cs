@@ -14,7 +14,7 @@ namespace X.Projects.GWP.Transitions
     {
         #region Methods
         /// <summary>
-        /// Adds each tile to the block that holds it; tiles off the map are left out.
+        /// Adds each tile to the block that holds it.
         /// </summary>
         public static void Process(List<StaticCell>[,] blocks, string mapPath)
         {
@@ -23,14 +23,21 @@ namespace X.Projects.GWP.Transitions
                 foreach (StaticObject obj in Manager.XmlDeserialize<StaticData>(file).Statics)
                 {
                     foreach (StaticTile tile in obj.StaticObjects)
-                    {
-                        if (tile.X < 0 || tile.Y < 0 || tile.X / 8 >= blocks.GetLength(0) || tile.Y / 8 >= blocks.GetLength(1))
-                            continue;
-
-                        blocks[tile.X / 8, tile.Y / 8].Add(new StaticCell(tile.ID, (byte)(tile.X % 8), (byte)(tile.Y % 8), (sbyte)tile.Z, tile.Hue));
-                    }
+                        Place(blocks, tile.X, tile.Y, tile.Z, tile.ID, tile.Hue);
                 }
             }
+        }
+
+        /// <summary>
+        /// Adds a static at map cell (x, y) to the block that holds it, at its place within that
+        /// block; a static off the map is left out.
+        /// </summary>
+        internal static void Place(List<StaticCell>[,] blocks, int x, int y, int z, ushort id, ushort hue)
+        {
+            if (x < 0 || y < 0 || x / 8 >= blocks.GetLength(0) || y / 8 >= blocks.GetLength(1))
+                return;
+
+            blocks[x / 8, y / 8].Add(new StaticCell(id, (byte)(x % 8), (byte)(y % 8), (sbyte)z, hue));
         }
         #endregion
     }

@@ -89,13 +89,7 @@ namespace X.Projects.GWP.Transitions
                 return;
 
             foreach (RandomStatic s in _RandomStatics[Utility.Random(0, _RandomStatics.Count)])
-            {
-                int sx = x + s.X, sy = y + s.Y;
-                if (sx < 0 || sy < 0 || sx / 8 >= blocks.GetLength(0) || sy / 8 >= blocks.GetLength(1))
-                    continue;
-
-                blocks[sx / 8, sy / 8].Add(new StaticCell((ushort)s.ID, (byte)(sx % 8), (byte)(sy % 8), (sbyte)(z + s.Z), (ushort)s.Hue));
-            }
+                ImportTiles.Place(blocks, x + s.X, y + s.Y, z + s.Z, (ushort)s.ID, (ushort)s.Hue);
         }
         #endregion
     }
