@@ -597,7 +597,7 @@ namespace X.Projects.GWP
 
                         // The duplicate scan above only warns and never blocks this assignment. It
                         // runs over every entry, including the selected one.
-                        Core.TerrainCollection[old.ID].Color = x_SelectedColor;
+                        old.Color = x_SelectedColor;
                         // Removing and reinserting the same item makes the owner-drawn row repaint
                         // with its new colour.
                         x_ColorList.Items.RemoveAt(i);
@@ -639,7 +639,7 @@ namespace X.Projects.GWP
                             }
                         }
 
-                        Core.AltitudeCollection[old.ID].Color = x_SelectedColor;
+                        old.Color = x_SelectedColor;
                         x_ColorList.Items.RemoveAt(i);
                         x_ColorList.Items.Insert(i, old);
                     }

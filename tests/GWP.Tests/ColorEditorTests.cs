@@ -22,9 +22,6 @@ namespace GWP.Tests
         {
             using (new App())
             {
-                // What Pick Color does to the selected terrain.
-                Core.TerrainCollection[5].Color = Color.FromArgb(10, 20, 30);
-
                 App.Click("colorEditorToolStripMenuItem");
                 ColorEditor form = App.UI(() => App.Client.FindForm<ColorEditor>());
                 App.UI(() => App.Field<Button>(form, "x_LoadTerrains").PerformClick());
@@ -41,6 +38,18 @@ namespace GWP.Tests
                     App.Field<Button>(form, "x_Update").PerformClick();
                 });
                 Assert.Equal("5", App.UI(() => App.Field<TextBox>(form, "x_SelectedID").Text));
+
+                // The colour picked after Update goes to the updated entry.
+                App.UI(() => App.Field<ListBox>(form, "x_ColorList").SelectedIndex = 5);
+                bool picked = false;
+                App.ClickToDialog(() => { App.Field<Button>(form, "x_ColorPicker").PerformClick(); picked = true; }, "DialogForm", dialog =>
+                {
+                    ColorDialog picker = App.Field<ColorDialog>(dialog, "owner");
+                    picker.Color = Color.FromArgb(10, 20, 30);
+                    App.Field<Button>(picker, "okButton").PerformClick();
+                });
+                App.Wait(() => picked);
+                Assert.Equal("(10,20,30)", App.UI(() => App.Field<TextBox>(form, "x_Color").Text));
                 ClickAndConfirm(form, "x_SaveColors");
                 ClickAndConfirm(form, "x_SaveACOs");
 
