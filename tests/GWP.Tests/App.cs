@@ -78,15 +78,16 @@ namespace GWP.Tests
 
         /// <summary>
         /// Runs a click that opens a modal dialog, waits for an open form of the given type name
-        /// and hands it to close, which runs on the UI thread.
+        /// and hands it to close, which runs on the UI thread, then waits for the click to return.
         /// </summary>
         public static void ClickToDialog(Action click, string dialogType, Action<Form> close)
         {
-            Core.Client.BeginInvoke(click);
+            IAsyncResult clicked = Core.Client.BeginInvoke(click);
 
             Form dialog = null;
             Wait(() => (dialog = UI(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == dialogType))) != null);
             UI(() => close(dialog));
+            Wait(() => clicked.IsCompleted);
         }
 
         /// <summary>

@@ -14,7 +14,6 @@ namespace GWP.Tests
         private static void ClickAndConfirm(ColorEditor form, string button)
         {
             App.ClickToDialog(() => App.Field<Button>(form, button).PerformClick(), "MessageBoxForm", dialog => dialog.Close());
-            App.UI(() => { });
         }
 
         [Fact]
@@ -41,14 +40,12 @@ namespace GWP.Tests
 
                 // The colour picked after Update goes to the updated entry.
                 App.UI(() => App.Field<ListBox>(form, "x_ColorList").SelectedIndex = 5);
-                bool picked = false;
-                App.ClickToDialog(() => { App.Field<Button>(form, "x_ColorPicker").PerformClick(); picked = true; }, "DialogForm", dialog =>
+                App.ClickToDialog(() => App.Field<Button>(form, "x_ColorPicker").PerformClick(), "DialogForm", dialog =>
                 {
                     ColorDialog picker = App.Field<ColorDialog>(dialog, "owner");
                     picker.Color = Color.FromArgb(10, 20, 30);
                     App.Field<Button>(picker, "okButton").PerformClick();
                 });
-                App.Wait(() => picked);
                 Assert.Equal("(10,20,30)", App.UI(() => App.Field<TextBox>(form, "x_Color").Text));
                 ClickAndConfirm(form, "x_SaveColors");
                 ClickAndConfirm(form, "x_SaveACOs");
