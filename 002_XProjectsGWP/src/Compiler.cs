@@ -55,8 +55,6 @@ namespace X.Projects.GWP
             }
             progressbars[0].Initialize(blockheight);
             Core.Client.WriteLine(Utility.CompletedTimeStamp(swm));
-            if (!swm.IsRunning)
-                swm.Start();
             swm.Restart();
             #endregion
             Core.Client.FindForm<MapCompile>().CompileText("Compile Progress");
@@ -269,8 +267,6 @@ namespace X.Projects.GWP
                 StaticCell[] scells;
                 string _Time;
                 Core.Client.WriteLine(Utility.CompletedTimeStamp(swm));
-                if (!swm.IsRunning)
-                    swm.Start();
                 swm.Restart();
                 Core.Client.WriteLine();
                 Core.Client.WriteLine("Loading the Static Import Tiles... --> "+ DateTime.Now.ToString());
