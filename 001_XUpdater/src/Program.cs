@@ -31,7 +31,12 @@ namespace X.Updater
                     foreach (Process pc in prcs)
                     {
                         Console.WriteLine("Waiting for {0} to exit...", pc.ProcessName);
-                        pc.Kill();
+                        try
+                        {
+                            pc.Kill();
+                        }
+                        catch
+                        { }
                     }
                 }
                 catch
@@ -58,9 +63,10 @@ namespace X.Updater
                             byte attributes = fileIndex.ReadByte();
                             if ((attributes & 0x01) != 0) // delete entry
                             {
-                                if (File.Exists(pi))
+                                string name = fileIndex.ReadString();
+                                if (File.Exists(name))
                                 {
-                                    File.Delete(pi);
+                                    File.Delete(name);
                                 }
                             }
                             else
@@ -88,11 +94,14 @@ namespace X.Updater
                 }
 
                 // Delete patches
-                foreach (string f in Directory.GetFiles(patchFile))
+                if (Directory.Exists(patchFile))
                 {
-                    if (File.Exists(f))
+                    foreach (string f in Directory.GetFiles(patchFile))
                     {
-                        File.Delete(f);
+                        if (File.Exists(f))
+                        {
+                            File.Delete(f);
+                        }
                     }
                 }
 
@@ -275,6 +284,7 @@ namespace X.Updater
 					}
 				}
 				object va = rKey.GetValue (vname);
+				rKey.Close ();
 				if (va == null)
 				{
 					return null;
@@ -310,6 +320,7 @@ namespace X.Updater
 					rKey = hkey.CreateSubKey ("SOFTWARE\\" + Project);
 				}
 				rKey.SetValue (vname, value);
+				rKey.Close ();
 				hkey.Close ();
 				return true;
 			}

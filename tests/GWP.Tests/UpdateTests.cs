@@ -54,18 +54,30 @@ namespace GWP.Tests
             }
         }
 
+        /// <summary>
+        /// A script for the updater to start again in GWP's place; it makes the marker file.
+        /// </summary>
+        private static string RestartScript(string marker)
+        {
+            string restart = Path.Combine(App.Root, Path.GetFileName(marker) + ".sh");
+            File.WriteAllText(restart, "#!/bin/sh\ntouch \"" + marker + "\"\n");
+            App.Run("chmod", "+x \"" + restart + "\"");
+            return restart;
+        }
+
         [Fact]
         public void CheckUpdateFetchesThePatchAndTheUpdaterWritesItAndStartsGWPAgain()
         {
             string served = Path.Combine(App.Root, "served");
             string target = Path.Combine(App.Root, "patched");
             string restarted = Path.Combine(App.Root, "restarted");
-            string restart = Path.Combine(App.Root, "restart.sh");
+            string restart = RestartScript(restarted);
+            string old = Path.Combine(target, "old.txt");
             Directory.CreateDirectory(served);
+            Directory.CreateDirectory(target);
             File.WriteAllText(Path.Combine(App.Root, "a.txt"), "first file");
             File.WriteAllText(Path.Combine(App.Root, "b.txt"), "second file");
-            File.WriteAllText(restart, "#!/bin/sh\ntouch \"" + restarted + "\"\n");
-            App.Run("chmod", "+x \"" + restart + "\"");
+            File.WriteAllText(old, "no longer shipped");
 
             using (App app = new App())
             using (Server server = new Server(served))
@@ -79,6 +91,16 @@ namespace GWP.Tests
 
                 App.Run(Path.Combine(App.Stubs, "make-patch"), string.Format("\"{0}\" \"{1}={2}\" \"{3}={4}\"", served,
                     Path.Combine(target, "a.txt"), Path.Combine(App.Root, "a.txt"), Path.Combine(target, "sub", "b.txt"), Path.Combine(App.Root, "b.txt")));
+                // A delete entry, its attributes 1 and the path, for a file the patch removes.
+                string indexFile = Path.Combine(served, "GWP~idx.patch");
+                byte[] index = File.ReadAllBytes(indexFile);
+                using (BinaryWriter writer = new BinaryWriter(File.Create(indexFile)))
+                {
+                    writer.Write(BitConverter.ToInt32(index, 0) + 1);
+                    writer.Write(index, 4, index.Length - 4);
+                    writer.Write((byte)1);
+                    writer.Write(old);
+                }
 
                 App.Click("checkUpdateToolStripMenuItem");
                 Assert.True(app.Ended());
@@ -86,6 +108,7 @@ namespace GWP.Tests
 
                 Assert.Equal("first file", File.ReadAllText(Path.Combine(target, "a.txt")));
                 Assert.Equal("second file", File.ReadAllText(Path.Combine(target, "sub", "b.txt")));
+                Assert.False(File.Exists(old));
                 Assert.Empty(Directory.GetFiles(Path.Combine(App.DataPath, "~_Core", "~_Patches")));
                 Assert.Equal(0, Central.RunPatch(true));
             }
@@ -108,6 +131,30 @@ namespace GWP.Tests
             }
 
             Assert.StartsWith("Invalid Argument Length.", console.ToString());
+        }
+
+        [Fact]
+        public void UpdaterWithoutAPatchFolderStillStartsGWPAgain()
+        {
+            string restarted = Path.Combine(App.Root, "restarted-without-patches");
+            Central.SetSetting("ExePath", RestartScript(restarted));
+            string patches = Path.Combine(App.DataPath, "~_Core", "~_Patches");
+            if (Directory.Exists(patches))
+                Directory.Delete(patches, true);
+
+            TextWriter output = Console.Out;
+            Console.SetOut(new StringWriter());
+            Console.SetIn(new StringReader(""));
+            try
+            {
+                X.Updater.Program.Main(new[] { "GWP-not-running", Central.Project.Name });
+            }
+            finally
+            {
+                Console.SetOut(output);
+            }
+
+            App.Wait(() => File.Exists(restarted));
         }
     }
 }

@@ -137,9 +137,12 @@ namespace X.Framework
                     int count = reader.ReadInt32();
                     for (int i = 0; i < count; i++)
                     {
-                        // Delete entries carry nothing more than their attributes.
+                        // Delete entries carry their attributes and the name of the file to delete.
                         if ((reader.ReadByte() & 0x01) != 0)
+                        {
+                            reader.ReadString();
                             continue;
+                        }
 
                         long checksum = reader.ReadInt64();
                         reader.ReadString();
