@@ -528,9 +528,8 @@ namespace X.Projects.GWP
                 {
                     Terrain terr = (Terrain)x_ColorList.SelectedItem;
                     x_SelectedColor = terr.Color;
-                    // In a DropDownList combo, setting Text selects the item whose text matches.
-                    // If nothing matches, the selection is left unchanged.
-                    x_TileID.Text = terr.Tile.ID.ToString();
+                    // Selects the item whose text matches, or none when the art files lack the tile.
+                    x_TileID.SelectedIndex = x_TileID.FindStringExact(terr.Tile.ID.ToString());
                     x_Name.Text = terr.Name;
                     x_SelectedID.Text = terr.ID.ToString();
                     x_Red.Text = x_SelectedColor.R.ToString();
@@ -549,7 +548,7 @@ namespace X.Projects.GWP
                     Altitude alt = (Altitude)x_ColorList.SelectedItem;
                     x_SelectedColor = alt.Color;
                     // For altitudes the combo holds Z values rather than tile IDs.
-                    x_TileID.Text = alt.Z.ToString();
+                    x_TileID.SelectedIndex = x_TileID.FindStringExact(alt.Z.ToString());
                     x_SelectedID.Text = alt.ID.ToString();
                     x_Red.Text = x_SelectedColor.R.ToString();
                     x_Green.Text = x_SelectedColor.G.ToString();
@@ -690,10 +689,10 @@ namespace X.Projects.GWP
             {
                 if (x_Type == RGBType.Terra)
                 {
-                    // The combo must have a selection, because unboxing a null SelectedItem
-                    // throws. Its items are boxed ushort values, so this cast only works while
-                    // x_LoadTerrains_Click keeps adding ushort.
-                    ushort tileid = (ushort)x_TileID.SelectedItem;
+                    // With no item selected the entry keeps its tile. The items are boxed ushort
+                    // values, so the cast below only works while x_LoadTerrains_Click keeps adding
+                    // ushort.
+                    object tileid = x_TileID.SelectedItem;
                     int index = x_ColorList.SelectedIndex;
 
                     Terrain t = (Terrain)x_ColorList.Items[index];
@@ -701,7 +700,7 @@ namespace X.Projects.GWP
                     // the IDs. A position past 255 wraps in the byte cast. The new object replaces
                     // the old one only in the list; the collection is updated when the colours are
                     // saved.
-                    Terrain n = new Terrain(x_Name.Text, (byte)index, (ushort)tileid, t.Color, x_Random.Checked);
+                    Terrain n = new Terrain(x_Name.Text, (byte)index, (tileid != null) ? (ushort)tileid : t.TileID, t.Color, x_Random.Checked);
 
                     x_ColorList.Items.RemoveAt(index);
                     x_ColorList.Items.Insert(index, n);
@@ -709,12 +708,12 @@ namespace X.Projects.GWP
                 else if (x_Type == RGBType.Terraform)
                 {
                     // Altitude items are boxed sbyte values from x_LoadAltitudes_Click, so this
-                    // unbox must stay sbyte.
-                    sbyte tileid = (sbyte)x_TileID.SelectedItem;
+                    // unbox must stay sbyte. With none selected the entry keeps its Z.
+                    object tileid = x_TileID.SelectedItem;
                     int index = x_ColorList.SelectedIndex;
 
                     Altitude t = (Altitude)x_ColorList.Items[index];
-                    Altitude n = new Altitude((byte)index, (short)tileid, t.Color);
+                    Altitude n = new Altitude((byte)index, (tileid != null) ? (sbyte)tileid : t.Z, t.Color);
 
                     x_ColorList.Items.RemoveAt(index);
                     x_ColorList.Items.Insert(index, n);

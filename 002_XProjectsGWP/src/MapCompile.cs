@@ -240,8 +240,10 @@ namespace X.Projects.GWP
             };
 
             // Disabled before queueing so a second click cannot start another compile. Only
-            // choosing a map again enables it.
+            // choosing a map again enables it. Cancel stays off until Completed, so the form is
+            // not closed under the compile.
             this.x_Create.Enabled = false;
+            this.x_Cancel.Enabled = false;
 
             ThreadPool.QueueUserWorkItem(callback, null);
         }

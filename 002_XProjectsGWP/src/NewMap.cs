@@ -259,34 +259,42 @@ namespace X.Projects.GWP
                 // progress bar can advance.
                 ThreadPool.QueueUserWorkItem(delegate
                 {
-                    var watch = new Stopwatch();
-                    watch.Start();
+                    try
+                    {
+                        var watch = new Stopwatch();
+                        watch.Start();
 
-                    Core.Client.WriteLine("Creating a new Project Map...");
+                        Core.Client.WriteLine("Creating a new Project Map...");
 
-                    // GetTerrain marshals to the UI thread, because the combo box's selection is
-                    // read from a worker thread here.
-                    var m = new Map(GetTerrain().ID, x_DungeonArea.Checked);
-                    var a = new Map();
+                        // GetTerrain marshals to the UI thread, because the combo box's selection is
+                        // read from a worker thread here.
+                        var m = new Map(GetTerrain().ID, x_DungeonArea.Checked);
+                        var a = new Map();
 
-                    #region Creating Project Map
+                        #region Creating Project Map
 
-                    // Both maps are passed by ref, so the compiler may replace them, and the
-                    // progress bar goes in as a one-element array.
-                    Core.Compiler.CreateProject(new[] {m_ProgressBar}, _NewMap, ref m, ref a, m_KeyColor.Checked);
+                        // Both maps are passed by ref, so the compiler may replace them, and the
+                        // progress bar goes in as a one-element array.
+                        Core.Compiler.CreateProject(new[] {m_ProgressBar}, _NewMap, ref m, ref a, m_KeyColor.Checked);
 
-                    #endregion
+                        #endregion
 
-                    watch.Stop();
+                        watch.Stop();
 
-                    Core.Client.RefreshNotify(500,
-                        $"Your Project {_NewMap.MapName} has been created, it took {Utility.ReturnTimeStampInfo(watch.Elapsed)}",
-                        String.Concat(X.Framework.Central.Project.ShortName, " - New Map Creation Message"), ToolTipIcon.Info);
+                        Core.Client.RefreshNotify(500,
+                            $"Your Project {_NewMap.MapName} has been created, it took {Utility.ReturnTimeStampInfo(watch.Elapsed)}",
+                            String.Concat(X.Framework.Central.Project.ShortName, " - New Map Creation Message"), ToolTipIcon.Info);
 
-                    // The map joins the list and is saved only after creation has finished, so a
-                    // map that was never built is never saved.
-                    Core.Maps.Add(_NewMap);
-                    Core.SaveMaps();
+                        // The map joins the list and is saved only after creation has finished, so a
+                        // map that was never built is never saved.
+                        Core.Maps.Add(_NewMap);
+                        Core.SaveMaps();
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failure, such as a disk error, goes to the log, and Close is still enabled.
+                        Core.Client.WriteLine(" -- The project could not be created: {0}", ex.Message);
+                    }
 
                     // This comes last so the Close button is enabled only after the save has
                     // finished.

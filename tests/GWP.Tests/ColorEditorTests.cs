@@ -38,6 +38,14 @@ namespace GWP.Tests
                 });
                 Assert.Equal("5", App.UI(() => App.Field<TextBox>(form, "x_SelectedID").Text));
 
+                // A terrain whose tile the art files lack keeps it on Update, not the tile shown before.
+                App.UI(() =>
+                {
+                    App.Field<ListBox>(form, "x_ColorList").SelectedIndex = 6;
+                    App.Field<Button>(form, "x_Update").PerformClick();
+                });
+                Assert.Equal((ushort)0, App.UI(() => ((Terrain)App.Field<ListBox>(form, "x_ColorList").Items[6]).TileID));
+
                 // The colour picked after Update goes to the updated entry.
                 App.UI(() => App.Field<ListBox>(form, "x_ColorList").SelectedIndex = 5);
                 App.ClickToDialog(() => App.Field<Button>(form, "x_ColorPicker").PerformClick(), "DialogForm", dialog =>
@@ -74,6 +82,13 @@ namespace GWP.Tests
                 App.Click("colorEditorToolStripMenuItem");
                 ColorEditor form = App.UI(() => App.Client.FindForm<ColorEditor>());
                 App.UI(() => App.Field<Button>(form, "x_LoadAltitudes").PerformClick());
+                // An unused slot, its Z outside the list, stays unused on Update.
+                App.UI(() =>
+                {
+                    App.Field<ListBox>(form, "x_ColorList").SelectedIndex = 0;
+                    App.Field<Button>(form, "x_Update").PerformClick();
+                });
+                Assert.Equal(256, App.UI(() => ((Altitude)App.Field<ListBox>(form, "x_ColorList").Items[0]).Z));
                 ClickAndConfirm(form, "x_SaveACOs");
 
                 string photoshop = Path.Combine(App.DataPath, "Photoshop");

@@ -78,6 +78,31 @@ namespace GWP.Tests
         }
 
         [Fact]
+        public void CreateThatFailsSaysSoAndCanBeClosed()
+        {
+            using (new App())
+            {
+                // A file where the project's folder goes.
+                File.WriteAllText(Path.Combine(App.DataPath, "Projects", "Taken"), "");
+                App.Click("newToolStripMenuItem");
+                NewMap form = App.UI(() => App.Client.FindForm<NewMap>());
+
+                App.UI(() =>
+                {
+                    App.Field<TextBox>(form, "x_ProjectNameBox").Text = "Taken";
+                    App.Field<NumericUpDown>(form, "x_Width").Value = 2;
+                    App.Field<NumericUpDown>(form, "x_Height").Value = 2;
+                    App.Field<ComboBox>(form, "x_TerrainList").SelectedIndex = 0;
+                    App.Field<Button>(form, "x_MakeMap").PerformClick();
+                });
+                App.Wait(() => App.UI(() => App.Field<Button>(form, "x_Cancel").Text) == "Close");
+
+                Assert.Contains("The project could not be created", App.Log);
+                Assert.DoesNotContain(Core.Maps, m => m.MapName == "Taken");
+            }
+        }
+
+        [Fact]
         public void CreateWithoutATerrainWarnsAndMakesNothing()
         {
             using (new App())
