@@ -160,25 +160,26 @@ namespace X.Projects.GWP
 
             if (_ArtViewer.ArtViewer.SelectedIndex != -1)
             {
-                sel = _ArtViewer.ArtViewer.SelectedIndex;
+                sel = _ArtViewer.ArtViewer.SelectedIndex + 1;
             }
             else
             {
                 sel = 0;
             }
 
-            // Case-insensitive substring match, scanned from the start of Items. An empty search
-            // box matches the first entry.
-            loc = Array.FindIndex<ArtEntry>(_ArtViewer.ArtViewer.Items, delegate(ArtEntry entry)
+            // Case-insensitive substring match, scanned from the entry after the selection, or
+            // from the start of Items when nothing is selected. An empty search box matches the
+            // first entry scanned.
+            loc = Array.FindIndex<ArtEntry>(_ArtViewer.ArtViewer.Items, sel, delegate(ArtEntry entry)
             {
                 return entry.Name.ToLower().Contains(_SearchBox.Text.ToLower());
             });
 
-            // If nothing matches while an item past the first is selected, the selection is reset
-            // to 0 and the search runs once more.
+            // If nothing matches after the selection, the selection is cleared and the search runs
+            // once more from the start.
             if (loc == -1 && sel > 0 && !_AlreadySearching)
             {
-                _ArtViewer.ArtViewer.SelectedIndex = 0;
+                _ArtViewer.ArtViewer.SelectedIndex = -1;
                 _AlreadySearching = true;
                 _SearchNow_Click(sender, e);
             }

@@ -32,6 +32,7 @@ namespace X.Projects.GWP
                     // Cancelling returns the incoming value.
                     value = (ushort)frm.SelectedArtID;
                 }
+                frm.Dispose();
             }
             return value;
         }

@@ -461,7 +461,7 @@ namespace X.Projects.GWP
 
         private void _NotifyIcon_BalloonTipShown(object sender, EventArgs e)
         {
-            ToolNotifyShowing = false;
+            ToolNotifyShowing = true;
         }
 
         protected override void Dispose(bool disposing)
@@ -514,7 +514,10 @@ namespace X.Projects.GWP
 
         private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            new AboutGWP().ShowDialog();
+            using (AboutGWP about = new AboutGWP())
+            {
+                about.ShowDialog();
+            }
         }
 
         private void cascadeToolStripMenuItem_Click(object sender, EventArgs e)
@@ -583,7 +586,9 @@ namespace X.Projects.GWP
                     // next piece. Cancelling either dialog ends the cycle.
                     staticPieceEditorToolStripMenuItem_Click(sender, e);
                 }
+                b.Dispose();
             }
+            sp.Dispose();
         }
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)

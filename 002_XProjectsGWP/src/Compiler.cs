@@ -76,9 +76,13 @@ namespace X.Projects.GWP
             #region Build Terrain/Altitude Id Tables
             string terra_path = Path.Combine(Path.Combine(Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Projects), m.MapName), m.MapID.ToString()), "Terrain.bmp");
             string altitude_path = Path.Combine(Path.Combine(Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Projects), m.MapName), m.MapID.ToString()), "Altitude.bmp");
-            // Both bitmaps must exist. Otherwise Compile returns before any map file is written.
+            // Both bitmaps must exist. Otherwise Compile says so and returns before any map file is
+            // written.
             if (!File.Exists(terra_path) || !File.Exists(altitude_path))
+            {
+                Core.Client.WriteLine(" -- The project's Terrain.bmp or Altitude.bmp is missing, so nothing was compiled.");
                 return;
+            }
             TerraCompile terra = new TerraCompile(width, height);
             terra.MapInfo = m;
             terra.Image = new Bitmap(terra_path);
@@ -256,6 +260,7 @@ namespace X.Projects.GWP
             #endregion
             #region if (!_Error)
             if (_error){
+                mul.Close();
                 Core.Client.FindForm<MapCompile>().Invoke((MethodInvoker)delegate
                 {
                     Core.Client.FindForm<MapCompile>().Close();

@@ -110,7 +110,7 @@ namespace X.Projects.GWP
             aco.Write(z);
             aco.Write(z);
             // These two zeros together with the next two bytes form a 4-byte big-endian length;
-            // only its low byte is ever set.
+            // only its low two bytes are ever set.
             aco.Write(z);
             aco.Write(z);
 
@@ -132,10 +132,10 @@ namespace X.Projects.GWP
 
             // Length counts UTF-16 characters plus the terminator. "Sand" gives 8 bytes, so 8/2+1
             // = 5.
-            byte total = (byte)Math.Round((double)((Convert.ToByte(buff.Length) / 2.0) + 1.0));
+            int total = buff.Length / 2 + 1;
 
-            aco.Write(z);
-            aco.Write(total);
+            aco.Write((byte)(total >> 8));
+            aco.Write((byte)total);
             for (int i = 0; i < buff.Length; i++)
             {
                 aco.Write(buff[i]);

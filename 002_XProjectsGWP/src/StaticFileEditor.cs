@@ -37,6 +37,7 @@ namespace X.Projects.GWP
 				{
 					value = of.FileName;
 				}
+				of.Dispose();
 			}
 			return value;
 		}

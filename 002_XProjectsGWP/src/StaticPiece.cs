@@ -235,7 +235,8 @@ namespace X.Projects.GWP
             // A null argument becomes an empty array, so Load and OK can always read Length.
             if (objects == null) objects = new X.Projects.GWP.Transitions.StaticObject[0];
 
-            _Objects = objects;
+            // A copy, so that OK never clears the caller's own array.
+            _Objects = (X.Projects.GWP.Transitions.StaticObject[])objects.Clone();
         }
 
         private void _StaticObjectList_SelectedIndexChanged(object sender, EventArgs e)
@@ -291,7 +292,7 @@ namespace X.Projects.GWP
         private void _OK_Click(object sender, EventArgs e)
         {
             // Every element of the array held now is set to null; until a file is opened, that is
-            // the array the caller passed in.
+            // the copy of the array the caller passed in.
             Array.Clear(_Objects, 0, _Objects.Length);
 
             X.Projects.GWP.Transitions.StaticObject[] cObjects = new X.Projects.GWP.Transitions.StaticObject[_StaticObjectList.Items.Count];
@@ -355,6 +356,8 @@ namespace X.Projects.GWP
                     if (_StaticObjectList.SelectedIndex > -1) _RemoveStaticObject.Enabled = true;
                 }
             }
+
+            cOpenFile.Dispose();
         }
     }
 }

@@ -90,7 +90,7 @@ namespace X.Projects.GWP.Transitions
             SolidBrush forecolor = new SolidBrush(Color.Black);
             Pen forepen = new Pen(Color.Black);
             g.DrawRectangle(forepen, new Rectangle(x + 1, y + 1, size, size));
-            g.FillRectangle(color, new Rectangle(x + 2, y + 2, size, size));
+            g.FillRectangle(color, new Rectangle(x + 2, y + 2, size - 1, size - 1));
             // The label starts size+4 pixels right of x, past the swatch.
             g.DrawString(ToString(), font, forecolor, x + (size + 4), y);
             font.Dispose();

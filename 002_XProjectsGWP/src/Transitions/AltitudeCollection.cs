@@ -126,13 +126,13 @@ namespace X.Projects.GWP.Transitions
             /* version */
             byte write = 0;
             // Each section header is a 16-bit big-endian version followed by a 16-bit big-endian
-            // count. The high bytes are written as 0, so the count must stay at or below 255.
+            // count.
             aco_writer.Write(write);
 
             write = 1;
             aco_writer.Write(write);
 
-            write = 0;
+            write = (byte)(length >> 8);
             aco_writer.Write(write);
             write = (byte)length;
             aco_writer.Write(write);
@@ -153,7 +153,7 @@ namespace X.Projects.GWP.Transitions
             write = 2;
             aco_writer.Write(write);
 
-            write = 0;
+            write = (byte)(length >> 8);
             aco_writer.Write(write);
             write = (byte)length;
             aco_writer.Write(write);
@@ -206,8 +206,8 @@ namespace X.Projects.GWP.Transitions
 
             byte count = 0;
 
-            // The counter is a byte, so the bound must stay below 256. With a bound of 256 the
-            // byte would wrap to 0 and the loop would never end.
+            // The counter is a byte, so it cannot reach 256: the loop ends when it wraps from 255
+            // back to 0, after the last entry is set.
             do
             {
                 try
@@ -222,8 +222,9 @@ namespace X.Projects.GWP.Transitions
 
                 count++;
 
-            } while (count < 255);
+            } while (count != 0);
             
+            bmp.Dispose();
             return p;
         }
 

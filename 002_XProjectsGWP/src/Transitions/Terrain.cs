@@ -167,7 +167,7 @@ namespace X.Projects.GWP.Transitions
             
             // The name starts 4 pixels past the swatch size, at x + size + 4.
             g.DrawRectangle(p, new Rectangle(x + 1, y + 1, size, size));
-            g.FillRectangle(sb, new Rectangle(x + 2, y + 2, size, size));
+            g.FillRectangle(sb, new Rectangle(x + 2, y + 2, size - 1, size - 1));
             g.DrawString(_Name, f, bb, x + (size + 4f), y);
 
             f.Dispose();

@@ -155,12 +155,11 @@ namespace X.Projects.GWP.Transitions
 			
 			// Header Start
 			z = 0;
-			// Version 1 section: a 2-byte big-endian version, then a 2-byte count whose high byte
-			// is always written as 0.
+			// Version 1 section: a 2-byte big-endian version, then a 2-byte big-endian count.
 			aco.Write(z);
 			z = 1;
 			aco.Write(z);
-			z = 0;
+			z = (byte)(count >> 8);
 			aco.Write(z);
 			z = (byte)count;
 			aco.Write(z);
@@ -174,7 +173,7 @@ namespace X.Projects.GWP.Transitions
 			aco.Write(z);
 			z = 2;
 			aco.Write(z);
-			z = 0;
+			z = (byte)(count >> 8);
 			aco.Write(z);
 			z = (byte)count;
 			aco.Write(z);
@@ -223,6 +222,7 @@ namespace X.Projects.GWP.Transitions
 				catch { pal.Entries[i] = Color.Black; }
 			}
 			pal.Entries[255] = this[255].Color;
+			b.Dispose();
 			return pal;
 		}
 	}
