@@ -602,6 +602,7 @@ namespace X.Projects.GWP
                         x_ColorList.Items.RemoveAt(i);
                         x_ColorList.Items.Insert(i, old);
                     }
+                    picker.Dispose();
 
                     // The reinsert clears the selection. Selecting again raises
                     // SelectedIndexChanged, which reloads the fields from the item. This runs even
@@ -642,6 +643,7 @@ namespace X.Projects.GWP
                         x_ColorList.Items.RemoveAt(i);
                         x_ColorList.Items.Insert(i, old);
                     }
+                    picker.Dispose();
 
                     x_ColorList.SelectedIndex = i;
                     x_ColorSelect.Invalidate();

@@ -36,6 +36,11 @@ namespace X.Projects.GWP.Drawing
         {
             return _Dialog.ShowDialog();
         }
+
+        public void Dispose()
+        {
+            _Dialog.Dispose();
+        }
         #endregion
     }
 }
