@@ -99,8 +99,9 @@ namespace GWP.Tests
             {
                 return UI(() =>
                 {
+                    // The page exists once the window's Load has opened it.
                     object document = Property(Field<object>(Core.Client, "_Logger"), "Document");
-                    return (string)Property(Property(document, "Body"), "InnerHtml");
+                    return document == null ? "" : (string)Property(Property(document, "Body"), "InnerHtml");
                 });
             }
         }
