@@ -26,14 +26,14 @@ namespace X.Updater
 
                 try
                 {
-                    Process[] prcs = Process.GetProcessesByName(processName);
+                    Process[] processes = Process.GetProcessesByName(processName);
 
-                    foreach (Process pc in prcs)
+                    foreach (Process process in processes)
                     {
-                        Console.WriteLine("Waiting for {0} to exit...", pc.ProcessName);
+                        Console.WriteLine("Waiting for {0} to exit...", process.ProcessName);
                         try
                         {
-                            pc.Kill();
+                            process.Kill();
                         }
                         catch
                         { }
@@ -48,12 +48,12 @@ namespace X.Updater
                 Console.WriteLine("Unpacking {0} Patches...", processName);
                 
                 // Look for patches
-                string patchFile = Path.Combine(GetKey<string>("DataPath", key), "~_Core\\~_Patches");
-                if (Directory.Exists(patchFile))
+                string patchFolder = Path.Combine(GetKey<string>("DataPath", key), "~_Core\\~_Patches");
+                if (Directory.Exists(patchFolder))
                 {
-                    foreach (string pi in Directory.GetFiles(patchFile, "*~idx.patch"))
+                    foreach (string indexFile in Directory.GetFiles(patchFolder, "*~idx.patch"))
                     {
-                        FileStream patchIndexFile = File.OpenRead(pi);
+                        FileStream patchIndexFile = File.OpenRead(indexFile);
                         BinaryReader fileIndex = new BinaryReader(patchIndexFile);
 
                         int entryCount = fileIndex.ReadInt32();
@@ -74,7 +74,7 @@ namespace X.Updater
                                 long checksum = fileIndex.ReadInt64();
                                 string name = fileIndex.ReadString();
                                 int length = fileIndex.ReadInt32();
-                                using (FileStream patchFileStream = File.OpenRead(Path.Combine(patchFile, checksum + ".patch")))
+                                using (FileStream patchFileStream = File.OpenRead(Path.Combine(patchFolder, checksum + ".patch")))
                                 {
                                     BinaryReader patchReader = new BinaryReader(patchFileStream);
                                     MoveFile(patchReader.ReadBytes(length), name);
@@ -94,9 +94,9 @@ namespace X.Updater
                 }
 
                 // Delete patches
-                if (Directory.Exists(patchFile))
+                if (Directory.Exists(patchFolder))
                 {
-                    foreach (string f in Directory.GetFiles(patchFile))
+                    foreach (string f in Directory.GetFiles(patchFolder))
                     {
                         if (File.Exists(f))
                         {
@@ -108,8 +108,7 @@ namespace X.Updater
                 Console.WriteLine("Done.");
                 Console.WriteLine();
 
-                string processpath = GetKey<string>("ExePath", key);
-                Process.Start(processpath);
+                Process.Start(GetKey<string>("ExePath", key));
             }
             catch (Exception ex)
             {
@@ -122,15 +121,15 @@ namespace X.Updater
         {
             try
             {
-                object rt = reg.GetRegString(Microsoft.Win32.Registry.LocalMachine, key);
-                if (rt == null)
+                object value = reg.GetRegString(Microsoft.Win32.Registry.LocalMachine, key);
+                if (value == null)
                 {
-                    rt = reg.GetRegString(Microsoft.Win32.Registry.CurrentUser, key);
+                    value = reg.GetRegString(Microsoft.Win32.Registry.CurrentUser, key);
                 }
 
-                if (rt != null)
+                if (value != null)
                 {
-                    return (T)Convert.ChangeType(rt, typeof(T));
+                    return (T)Convert.ChangeType(value, typeof(T));
                 }
             }
             catch { }
@@ -151,8 +150,6 @@ namespace X.Updater
                 File.Delete(destination);
             }
 
-            string msg = "Processing: " + Path.GetFileName(destination) + " ... ";
-
             string path = Path.GetDirectoryName(destination);
             if (!Directory.Exists(path))
             {
@@ -160,7 +157,7 @@ namespace X.Updater
             }
 
                 FileStream outStream = null;
-                Console.WriteLine(msg);
+                Console.WriteLine("Processing: " + Path.GetFileName(destination) + " ... ");
                 using (MemoryStream dataStream = new MemoryStream(data, 0, data.Length))
                 {
                 try
@@ -283,14 +280,14 @@ namespace X.Updater
 						return null;
 					}
 				}
-				object va = rKey.GetValue (vname);
+				object value = rKey.GetValue (vname);
 				rKey.Close ();
-				if (va == null)
+				if (value == null)
 				{
 					return null;
 				}
 				hkey.Close ();
-				return va;
+				return value;
 			}
 			catch 
 			{
