@@ -27,31 +27,31 @@ namespace X.Projects.GWP
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.colorEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.staticEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.staticSetEditorMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.staticSetEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.staticPieceEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.staticBuilderToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.transitionEditorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.preferencesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.convetUOLTransitionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.convertUOLTransitionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.windowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.foldersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.cascadeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.tileHoritzontillyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tileHorizontallyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tileVerticallyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.arrangeIconsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator8 = new System.Windows.Forms.ToolStripSeparator();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.donateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.checkUpdateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.genesisWorldsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fensazoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pelmevioToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-            this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutGWPToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this._LoggerPanel = new System.Windows.Forms.Panel();
             this._Logger = new System.Windows.Forms.WebBrowser();
@@ -220,20 +220,20 @@ namespace X.Projects.GWP
             // staticEditorToolStripMenuItem
             // 
             this.staticEditorToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.staticSetEditorMenuItem1,
+            this.staticSetEditorToolStripMenuItem,
             this.staticPieceEditorToolStripMenuItem,
             this.staticBuilderToolStripMenuItem});
             this.staticEditorToolStripMenuItem.Name = "staticEditorToolStripMenuItem";
             this.staticEditorToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
             this.staticEditorToolStripMenuItem.Text = "Static Editors ...";
             // 
-            // staticSetEditorMenuItem1
+            // staticSetEditorToolStripMenuItem
             // 
-            this.staticSetEditorMenuItem1.Image = global::X.Projects.GWP.Properties.Resources.wrench;
-            this.staticSetEditorMenuItem1.Name = "staticSetEditorMenuItem1";
-            this.staticSetEditorMenuItem1.Size = new System.Drawing.Size(180, 22);
-            this.staticSetEditorMenuItem1.Text = "Static Set Editor ...";
-            this.staticSetEditorMenuItem1.Click += new System.EventHandler(this.staticSetEditorMenuItem1_Click);
+            this.staticSetEditorToolStripMenuItem.Image = global::X.Projects.GWP.Properties.Resources.wrench;
+            this.staticSetEditorToolStripMenuItem.Name = "staticSetEditorToolStripMenuItem";
+            this.staticSetEditorToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.staticSetEditorToolStripMenuItem.Text = "Static Set Editor ...";
+            this.staticSetEditorToolStripMenuItem.Click += new System.EventHandler(this.staticSetEditorToolStripMenuItem_Click);
             // 
             // staticPieceEditorToolStripMenuItem
             // 
@@ -267,19 +267,19 @@ namespace X.Projects.GWP
             // preferencesToolStripMenuItem
             // 
             this.preferencesToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.convetUOLTransitionsToolStripMenuItem});
+            this.convertUOLTransitionsToolStripMenuItem});
             this.preferencesToolStripMenuItem.Enabled = false;
             this.preferencesToolStripMenuItem.Name = "preferencesToolStripMenuItem";
             this.preferencesToolStripMenuItem.Size = new System.Drawing.Size(173, 22);
             this.preferencesToolStripMenuItem.Text = "Preferences ...";
             // 
-            // convetUOLTransitionsToolStripMenuItem
+            // convertUOLTransitionsToolStripMenuItem
             // 
-            this.convetUOLTransitionsToolStripMenuItem.Name = "convetUOLTransitionsToolStripMenuItem";
-            this.convetUOLTransitionsToolStripMenuItem.Size = new System.Drawing.Size(199, 22);
-            this.convetUOLTransitionsToolStripMenuItem.Text = "Convet UOL Transitions";
-            this.convetUOLTransitionsToolStripMenuItem.Visible = false;
-            this.convetUOLTransitionsToolStripMenuItem.Click += new System.EventHandler(this.convetUOLTransitionsToolStripMenuItem_Click);
+            this.convertUOLTransitionsToolStripMenuItem.Name = "convertUOLTransitionsToolStripMenuItem";
+            this.convertUOLTransitionsToolStripMenuItem.Size = new System.Drawing.Size(199, 22);
+            this.convertUOLTransitionsToolStripMenuItem.Text = "Convet UOL Transitions";
+            this.convertUOLTransitionsToolStripMenuItem.Visible = false;
+            this.convertUOLTransitionsToolStripMenuItem.Click += new System.EventHandler(this.convertUOLTransitionsToolStripMenuItem_Click);
             // 
             // windowToolStripMenuItem
             // 
@@ -287,7 +287,7 @@ namespace X.Projects.GWP
             this.foldersToolStripMenuItem,
             this.toolStripSeparator2,
             this.cascadeToolStripMenuItem,
-            this.tileHoritzontillyToolStripMenuItem,
+            this.tileHorizontallyToolStripMenuItem,
             this.tileVerticallyToolStripMenuItem,
             this.arrangeIconsToolStripMenuItem,
             this.toolStripSeparator8});
@@ -315,13 +315,13 @@ namespace X.Projects.GWP
             this.cascadeToolStripMenuItem.Text = "Cascade";
             this.cascadeToolStripMenuItem.Click += new System.EventHandler(this.cascadeToolStripMenuItem_Click);
             // 
-            // tileHoritzontillyToolStripMenuItem
+            // tileHorizontallyToolStripMenuItem
             // 
-            this.tileHoritzontillyToolStripMenuItem.Enabled = false;
-            this.tileHoritzontillyToolStripMenuItem.Name = "tileHoritzontillyToolStripMenuItem";
-            this.tileHoritzontillyToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
-            this.tileHoritzontillyToolStripMenuItem.Text = "Tile Horizontally";
-            this.tileHoritzontillyToolStripMenuItem.Click += new System.EventHandler(this.tileHoritzontillyToolStripMenuItem_Click);
+            this.tileHorizontallyToolStripMenuItem.Enabled = false;
+            this.tileHorizontallyToolStripMenuItem.Name = "tileHorizontallyToolStripMenuItem";
+            this.tileHorizontallyToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
+            this.tileHorizontallyToolStripMenuItem.Text = "Tile Horizontally";
+            this.tileHorizontallyToolStripMenuItem.Click += new System.EventHandler(this.tileHorizontallyToolStripMenuItem_Click);
             // 
             // tileVerticallyToolStripMenuItem
             // 
@@ -347,25 +347,25 @@ namespace X.Projects.GWP
             // aboutToolStripMenuItem
             // 
             this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem2,
+            this.donateToolStripMenuItem,
             this.toolStripSeparator6,
             this.checkUpdateToolStripMenuItem,
             this.toolStripSeparator7,
-            this.toolStripMenuItem1,
+            this.genesisWorldsToolStripMenuItem,
             this.fensazoToolStripMenuItem,
             this.pelmevioToolStripMenuItem,
             this.toolStripSeparator4,
-            this.aboutToolStripMenuItem1});
+            this.aboutGWPToolStripMenuItem});
             this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(52, 20);
             this.aboutToolStripMenuItem.Text = "About";
             // 
-            // toolStripMenuItem2
+            // donateToolStripMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(166, 22);
-            this.toolStripMenuItem2.Text = "Donate ...";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.donateToolStripMenuItem.Name = "donateToolStripMenuItem";
+            this.donateToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
+            this.donateToolStripMenuItem.Text = "Donate ...";
+            this.donateToolStripMenuItem.Click += new System.EventHandler(this.donateToolStripMenuItem_Click);
             // 
             // toolStripSeparator6
             // 
@@ -384,12 +384,12 @@ namespace X.Projects.GWP
             this.toolStripSeparator7.Name = "toolStripSeparator7";
             this.toolStripSeparator7.Size = new System.Drawing.Size(163, 6);
             // 
-            // toolStripMenuItem1
+            // genesisWorldsToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(166, 22);
-            this.toolStripMenuItem1.Text = "Genesis Worlds ...";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.genesisWorldsToolStripMenuItem.Name = "genesisWorldsToolStripMenuItem";
+            this.genesisWorldsToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
+            this.genesisWorldsToolStripMenuItem.Text = "Genesis Worlds ...";
+            this.genesisWorldsToolStripMenuItem.Click += new System.EventHandler(this.genesisWorldsToolStripMenuItem_Click);
             // 
             // fensazoToolStripMenuItem
             // 
@@ -410,12 +410,12 @@ namespace X.Projects.GWP
             this.toolStripSeparator4.Name = "toolStripSeparator4";
             this.toolStripSeparator4.Size = new System.Drawing.Size(163, 6);
             // 
-            // aboutToolStripMenuItem1
+            // aboutGWPToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-            this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(166, 22);
-            this.aboutToolStripMenuItem1.Text = "About ...";
-            this.aboutToolStripMenuItem1.Click += new System.EventHandler(this.aboutToolStripMenuItem1_Click);
+            this.aboutGWPToolStripMenuItem.Name = "aboutGWPToolStripMenuItem";
+            this.aboutGWPToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
+            this.aboutGWPToolStripMenuItem.Text = "About ...";
+            this.aboutGWPToolStripMenuItem.Click += new System.EventHandler(this.aboutGWPToolStripMenuItem_Click);
             // 
             // imageList
             // 
@@ -528,7 +528,7 @@ namespace X.Projects.GWP
         private System.Windows.Forms.Panel _LoggerPanel;
         private System.Windows.Forms.WebBrowser _Logger;
         private System.Windows.Forms.ToolStripMenuItem cascadeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem tileHoritzontillyToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem tileHorizontallyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tileVerticallyToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem preferencesToolStripMenuItem;
@@ -547,15 +547,15 @@ namespace X.Projects.GWP
         private System.Windows.Forms.ToolStripMenuItem quitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pelmevioToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem aboutGWPToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem arrangeIconsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem convetUOLTransitionsToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem staticSetEditorMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem convertUOLTransitionsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem staticSetEditorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem staticPieceEditorToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem staticBuilderToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem genesisWorldsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem fensazoToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem donateToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
         private System.Windows.Forms.ToolStripMenuItem foldersToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator8;

@@ -84,7 +84,7 @@ namespace X.Projects.GWP
                 toolStripSeparator2.Visible = true;
 
                 cascadeToolStripMenuItem.Enabled = true;
-                tileHoritzontillyToolStripMenuItem.Enabled = true;
+                tileHorizontallyToolStripMenuItem.Enabled = true;
                 tileVerticallyToolStripMenuItem.Enabled = true;
                 arrangeIconsToolStripMenuItem.Enabled = true;
             }
@@ -93,7 +93,7 @@ namespace X.Projects.GWP
                 toolStripSeparator2.Visible = false;
 
                 cascadeToolStripMenuItem.Enabled = false;
-                tileHoritzontillyToolStripMenuItem.Enabled = false;
+                tileHorizontallyToolStripMenuItem.Enabled = false;
                 tileVerticallyToolStripMenuItem.Enabled = false;
                 arrangeIconsToolStripMenuItem.Enabled = false;
             }
@@ -110,7 +110,7 @@ namespace X.Projects.GWP
             windowToolStripMenuItem.Enabled = false;
 
             cascadeToolStripMenuItem.Enabled = false;
-            tileHoritzontillyToolStripMenuItem.Enabled = false;
+            tileHorizontallyToolStripMenuItem.Enabled = false;
             tileVerticallyToolStripMenuItem.Enabled = false;
             arrangeIconsToolStripMenuItem.Enabled = false;
 
@@ -130,7 +130,7 @@ namespace X.Projects.GWP
             windowToolStripMenuItem.Enabled = true;
 
             cascadeToolStripMenuItem.Enabled = true;
-            tileHoritzontillyToolStripMenuItem.Enabled = true;
+            tileHorizontallyToolStripMenuItem.Enabled = true;
             tileVerticallyToolStripMenuItem.Enabled = true;
             arrangeIconsToolStripMenuItem.Enabled = true;
 
@@ -278,8 +278,7 @@ namespace X.Projects.GWP
         {
             // string.Format always runs, even with no arguments, so literal braces must be written
             // as {{ and }}. For example, WriteLine("a {b}") throws FormatException.
-            string temp = string.Format(entry, args);
-            WriteLog(temp);
+            WriteLog(string.Format(entry, args));
         }
 
         /// <summary>
@@ -308,8 +307,7 @@ namespace X.Projects.GWP
         {
             // The log is an HTML page, so a line break is written as a <br /> tag instead of a
             // newline.
-            string temp = string.Format(entry, args) + "<br />";
-            WriteLog(temp);
+            WriteLog(string.Format(entry, args) + "<br />");
         }
 
         /// <summary>
@@ -378,15 +376,15 @@ namespace X.Projects.GWP
                 // Groups with DisplayInMenu false get no menu entry.
                 if (!g.DisplayInMenu) continue;
 
-                ToolStripMenuItem t = new ToolStripMenuItem();
-                t.Text = g.FolderName;
-                t.Tag = g;
-                t.Image = null;
+                ToolStripMenuItem item = new ToolStripMenuItem();
+                item.Text = g.FolderName;
+                item.Tag = g;
+                item.Image = null;
                 // Spaces are removed from the item name; for example, "Map Files" becomes
                 // "_MapFiles".
-                t.Name = "_" + g.FolderName.Replace(" ", "");
-                t.Click += this.OpenFolder;
-                foldersToolStripMenuItem.DropDownItems.Add(t);
+                item.Name = "_" + g.FolderName.Replace(" ", "");
+                item.Click += this.OpenFolder;
+                foldersToolStripMenuItem.DropDownItems.Add(item);
             }
 
         }
@@ -512,7 +510,7 @@ namespace X.Projects.GWP
             this.WindowState = FormWindowState.Maximized;
         }
 
-        private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void aboutGWPToolStripMenuItem_Click(object sender, EventArgs e)
         {
             using (AboutGWP about = new AboutGWP())
             {
@@ -525,7 +523,7 @@ namespace X.Projects.GWP
             this.LayoutMdi(MdiLayout.Cascade);
         }
 
-        private void tileHoritzontillyToolStripMenuItem_Click(object sender, EventArgs e)
+        private void tileHorizontallyToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.LayoutMdi(MdiLayout.TileHorizontal);
         }
@@ -540,7 +538,7 @@ namespace X.Projects.GWP
             Manager.OpenWebBrowser("http://uo.shard-two.example");
         }
 
-        private void convetUOLTransitionsToolStripMenuItem_Click(object sender, EventArgs e)
+        private void convertUOLTransitionsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             MessageBox.Show("Genesis will now Convert UOL Transitions to Genesis' new Transition Format. " + 
                 "Please wait for this to be completed...");
@@ -552,7 +550,7 @@ namespace X.Projects.GWP
             this.AddMdi(new MapCompile());
         }
 
-        private void staticSetEditorMenuItem1_Click(object sender, EventArgs e)
+        private void staticSetEditorToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.AddMdi(new StaticSet());
         }
@@ -565,33 +563,33 @@ namespace X.Projects.GWP
                 _RecentDirectory = Manager.GetDirectoryPath(GManagerGroup.Statics);
 
             StaticData data = new StaticData();
-            StaticPiece sp = new StaticPiece(data.Statics);
+            StaticPiece editor = new StaticPiece(data.Statics);
 
-            if (sp.ShowDialog() == DialogResult.OK)
+            if (editor.ShowDialog() == DialogResult.OK)
             {
-                data.Statics = sp.StaticObjects;
-                SaveFileDialog b = new SaveFileDialog();
-                b.Filter = "GWP Static Piece (*.gsp) | *.gsp";
-                b.Title = "GWP Static Piece File";
+                data.Statics = editor.StaticObjects;
+                SaveFileDialog saveDialog = new SaveFileDialog();
+                saveDialog.Filter = "GWP Static Piece (*.gsp) | *.gsp";
+                saveDialog.Title = "GWP Static Piece File";
                 // RestoreDirectory puts the process's current directory back after the dialog
                 // closes.
-                b.RestoreDirectory = true;
-                b.InitialDirectory = _RecentDirectory;
+                saveDialog.RestoreDirectory = true;
+                saveDialog.InitialDirectory = _RecentDirectory;
 
-                if (b.ShowDialog() == DialogResult.OK)
+                if (saveDialog.ShowDialog() == DialogResult.OK)
                 {
-                    Manager.XmlSerialize(b.FileName, data);
-                    MessageBox.Show("Static Piece File " + Path.GetFileName(b.FileName) + " has saved successfully.");
+                    Manager.XmlSerialize(saveDialog.FileName, data);
+                    MessageBox.Show("Static Piece File " + Path.GetFileName(saveDialog.FileName) + " has saved successfully.");
                     // After a successful save the editor reopens with a fresh StaticData for the
                     // next piece. Cancelling either dialog ends the cycle.
                     staticPieceEditorToolStripMenuItem_Click(sender, e);
                 }
-                b.Dispose();
+                saveDialog.Dispose();
             }
-            sp.Dispose();
+            editor.Dispose();
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void genesisWorldsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Manager.OpenWebBrowser("http://www.mapmaker.example");
         }
@@ -601,7 +599,7 @@ namespace X.Projects.GWP
             Manager.OpenWebBrowser("http://www.shard-one.example");
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void donateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Manager.OpenWebBrowser("http://www.mapmaker.example/donate.php");
         }
@@ -610,9 +608,7 @@ namespace X.Projects.GWP
         {
             // Only a return of 1 launches the updater. Any other value shows the no-update
             // message.
-            int ret = Central.RunPatch(true);
-
-            if (ret == 1)
+            if (Central.RunPatch(true) == 1)
             {
                 Process.Start(
                     System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe"),

@@ -19,7 +19,7 @@ namespace GWP.Tests
                 Assert.Equal(new[] { "Projects", "Photoshop", "Statics", "Maps", "System", "Transitions" }, folders.Select(f => f.Text));
 
                 App.UI(() => folders[2].PerformClick());
-                foreach (string link in new[] { "toolStripMenuItem2", "toolStripMenuItem1", "fensazoToolStripMenuItem", "pelmevioToolStripMenuItem" })
+                foreach (string link in new[] { "donateToolStripMenuItem", "genesisWorldsToolStripMenuItem", "fensazoToolStripMenuItem", "pelmevioToolStripMenuItem" })
                     App.Click(link);
 
                 App.Wait(() => File.Exists(App.OpenerLog) && File.ReadAllLines(App.OpenerLog).Length == 5);
@@ -41,7 +41,7 @@ namespace GWP.Tests
             using (App app = new App())
             {
                 string version = null;
-                App.ClickToDialog(() => App.Field<ToolStripMenuItem>(App.Client, "aboutToolStripMenuItem1").PerformClick(), "AboutGWP", about =>
+                App.ClickToDialog(() => App.Field<ToolStripMenuItem>(App.Client, "aboutGWPToolStripMenuItem").PerformClick(), "AboutGWP", about =>
                 {
                     version = App.Field<Label>(about, "_Version").Text;
                     about.Close();
