@@ -91,18 +91,18 @@ namespace X.Projects.GWP
                 // those controls.
                 ThreadPool.QueueUserWorkItem(delegate(Object o)
                 {
-                    var r = new Stopwatch();
-                    r.Start();
+                    var watch = new Stopwatch();
+                    watch.Start();
 
                     Core.Client.WriteLine("Preperating Altitude Map...");
                     
                     var list = new[]{ m_ProgressBar };
                     Core.Compiler.PrepAltitude(list, f.Info.FullName);
 
-                    r.Stop();
+                    watch.Stop();
 
                     Core.Client.RefreshNotify(500, String.Format("Your Altitude Map has been created for {0}, it took {1}", fs.Info.Name,
-                        X.Framework.Utility.ReturnTimeStampInfo(r.Elapsed)), String.Format("{0} - New Map Creation Message", Project.ShortName), ToolTipIcon.Info);
+                        X.Framework.Utility.ReturnTimeStampInfo(watch.Elapsed)), String.Format("{0} - New Map Creation Message", Project.ShortName), ToolTipIcon.Info);
 
                     // This runs on the worker thread, so Completed has to marshal itself onto the
                     // UI thread.

@@ -77,8 +77,8 @@ namespace X.Projects.GWP
             this.x_ColorList.ScrollAlwaysVisible = true;
             this.x_ColorList.Size = new System.Drawing.Size(175, 251);
             this.x_ColorList.TabIndex = 13;
-            this.x_ColorList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.x_Terrains_DrawItem);
-            this.x_ColorList.SelectedIndexChanged += new System.EventHandler(this.x_Terrains_SelectedIndexChanged);
+            this.x_ColorList.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.x_ColorList_DrawItem);
+            this.x_ColorList.SelectedIndexChanged += new System.EventHandler(this.x_ColorList_SelectedIndexChanged);
             // 
             // x_LoadTerrains
             // 
@@ -415,7 +415,7 @@ namespace X.Projects.GWP
             Core.Client.RemoveForm<ColorEditor>(this);
         }
 
-        private void x_Terrains_DrawItem(object sender, DrawItemEventArgs e)
+        private void x_ColorList_DrawItem(object sender, DrawItemEventArgs e)
         {
             // Index is -1 when the list has no item to draw.
             if (e.Index != -1)
@@ -516,7 +516,7 @@ namespace X.Projects.GWP
             
         }
 
-        private void x_Terrains_SelectedIndexChanged(object sender, EventArgs e)
+        private void x_ColorList_SelectedIndexChanged(object sender, EventArgs e)
         {
             int i = x_ColorList.SelectedIndex;
             x_ColorPicker.Enabled = (i != -1);
@@ -584,9 +584,9 @@ namespace X.Projects.GWP
 
                         for (int j = 0; j < x_ColorList.Items.Count; j++)
                         {
-                            Terrain oClr = (Terrain)x_ColorList.Items[j];
+                            Terrain entry = (Terrain)x_ColorList.Items[j];
 
-                            if (oClr.Color.R == x_SelectedColor.R && oClr.Color.G == x_SelectedColor.G && oClr.Color.B == x_SelectedColor.B)
+                            if (entry.Color.R == x_SelectedColor.R && entry.Color.G == x_SelectedColor.G && entry.Color.B == x_SelectedColor.B)
                             {
                                 MessageBox.Show("Warning: There is a color that has already been set, may want to choose another",
                                     "A Color is Already Set", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -629,9 +629,9 @@ namespace X.Projects.GWP
 
                         for (int j = 0; j < x_ColorList.Items.Count; j++)
                         {
-                            Altitude oClr = (Altitude)x_ColorList.Items[j];
+                            Altitude entry = (Altitude)x_ColorList.Items[j];
 
-                            if (oClr.Color.R == x_SelectedColor.R && oClr.Color.G == x_SelectedColor.G && oClr.Color.B == x_SelectedColor.B)
+                            if (entry.Color.R == x_SelectedColor.R && entry.Color.G == x_SelectedColor.G && entry.Color.B == x_SelectedColor.B)
                             {
                                 MessageBox.Show("Warning: There is a color that has already been set, may want to choose another",
                                     "A Color is Already Set", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -673,7 +673,7 @@ namespace X.Projects.GWP
 
             // This gives 240 Z values, from -112 to 127, added as sbyte so DoUpdate can unbox
             // them.
-            for (int i = -112; i <= 127; i++)
+            for (int i = AltitudeCollection.StartZ; i <= AltitudeCollection.EndZ; i++)
                 x_TileID.Items.Add((sbyte)i);
             
             foreach (Altitude t in Core.AltitudeCollection.Altitudes)
@@ -733,7 +733,7 @@ namespace X.Projects.GWP
                 {
                     // The copy is disposed right after drawing, so no bitmap outlives this paint
                     // call.
-                    Bitmap b = new Bitmap(Origin.Art.GetLand((int)(ushort)x_TileID.SelectedItem));
+                    Bitmap b = new Bitmap(Origin.Art.GetLand((ushort)x_TileID.SelectedItem));
                     e.Graphics.DrawImage(b, Utility.CenterImage(x_ArtPicture.Bounds, b.Size));
                     b.Dispose();
                 }

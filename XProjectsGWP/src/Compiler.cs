@@ -22,7 +22,7 @@ namespace X.Projects.GWP
     {
         private static Dictionary<Transition, Terrain> _GetCorrectTerrain;
 
-        public void IntializeCompiler()
+        public void InitializeCompiler()
         {
             _GetCorrectTerrain = new Dictionary<Transition, Terrain>();
         }
@@ -46,7 +46,7 @@ namespace X.Projects.GWP
             #region Prepare Statics
             Core.Client.WriteLine("Preparing Statics...");
             progressbars[0].Initialize(blockheight);
-            int cellX = 0, cellY = 0, block_xLarge = 0, block_yLarge = 0, xBlock = 0, yBlock = 0;
+            int cellIndex = 0, blockIndex = 0, xInBlock = 0, yInBlock = 0, xBlock = 0, yBlock = 0;
             for (int i = 0; i <= blockwidth; i++)
             {
                 progressbars[0].PerformProgress(i);
@@ -67,7 +67,7 @@ namespace X.Projects.GWP
             // Compile returns early.
             string map_path = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Maps), m.MapName + @"\" + m.MapID);
             Manager.EnsureDirectory(map_path);
-            cellX = 0; cellY = 0; block_xLarge = 0; block_yLarge = 0; xBlock = 0; yBlock = 0;
+            cellIndex = 0; blockIndex = 0; xInBlock = 0; yInBlock = 0; xBlock = 0; yBlock = 0;
             left = 0; right = 0; bottom = 0; top = 0;
             byte[,] Terrain_IDs = new byte[width, height];
             byte[,] Terrain_Alt_IDs = new byte[width, height];
@@ -122,9 +122,9 @@ namespace X.Projects.GWP
             {
                 // Cells are grouped in 8x8 blocks. For example, xC = 19 gives column 3 of block
                 // column 2.
-                block_xLarge = xC % 8;
-                xBlock = (int)Math.Floor((decimal)xC / 8);
-                if (block_xLarge == 0)
+                xInBlock = xC % 8;
+                xBlock = xC / 8;
+                if (xInBlock == 0)
                     progressbars[0].PerformProgress(xBlock);
                 _lastalt = 0;
                 // Left and right wrap around horizontally: column 0's left is the last column, and
@@ -140,14 +140,14 @@ namespace X.Projects.GWP
                 for (short yC = 0; yC < height; yC++)
                 {
                     _lastalt = 0;
-                    block_yLarge = yC % 8;
-                    yBlock = (int)Math.Floor((decimal)yC / 8);
+                    yInBlock = yC % 8;
+                    yBlock = yC / 8;
                     // Index within the block's 64 cells, row by row. For example, xC = 19 and yC =
                     // 10 give 2*8+3 = 19.
-                    cellX = ((block_yLarge * 8) + block_xLarge) % 64;
+                    cellIndex = ((yInBlock * 8) + xInBlock) % 64;
                     // Block number, counted column by column. For example, blockheight 512 with
                     // xBlock 2 and yBlock 1 gives 1025.
-                    cellY = xBlock * blockheight + yBlock ;
+                    blockIndex = xBlock * blockheight + yBlock ;
                     // Bottom wraps to the last row at y = 0, but at the last row top stays on that
                     // row instead of wrapping.
                     if (yC == 0)
@@ -162,17 +162,17 @@ namespace X.Projects.GWP
                         Core.Client.WriteLine("Are we there yet??");
                     // A block spans 8 columns. For the later columns of a band, it is taken back
                     // from mBlock so cells filled earlier are kept.
-                    if (block_yLarge == 0)
+                    if (yInBlock == 0)
                     {
-                        if (!mBlock.ContainsKey(cellY))
+                        if (!mBlock.ContainsKey(blockIndex))
                             block = new MapBlock();
-                        else block = mBlock[cellY];
+                        else block = mBlock[blockIndex];
                     }
                     id_cur = Terrain_IDs[xC, yC];
                     // The 3x3 neighbourhood is listed bottom row, middle row, then top row, each
                     // left to right, so the centre cell is the fifth byte.
                     HashKey key = HashKey.SetHash(new byte[] { Terrain_IDs[left, bottom], Terrain_IDs[xC, bottom], Terrain_IDs[right, bottom], Terrain_IDs[left, yC], id_cur, Terrain_IDs[right, yC], Terrain_IDs[left, top], Terrain_IDs[xC, top], Terrain_IDs[right, top] });
-                    cell = block.Cells[cellX];
+                    cell = block.Cells[cellIndex];
                     // The base height from the altitude bitmap is set first. A matched transition
                     // tile may then change it.
                     cell.SetAltID(Core.AltitudeCollection[Terrain_Alt_IDs[xC,yC]].Z);
@@ -230,12 +230,12 @@ namespace X.Projects.GWP
                     cell.ChangeAltID(re.Check(id_cur, Core.TerrainCollection[Terrain_IDs[left, bottom]].Tile.ID, Edges.Corner));
                     cell.ChangeAltID(re.Check(id_cur, Core.TerrainCollection[Terrain_IDs[left, yC]].Tile.ID, Edges.Left));
                     cell.ChangeAltID(re.Check(id_cur, Core.TerrainCollection[Terrain_IDs[xC, bottom]].Tile.ID, Edges.Top));
-                    block.Cells[cellX] = cell;
+                    block.Cells[cellIndex] = cell;
                     // A block is stored once its eighth row is filled.
-                    if (block_yLarge == 7)
+                    if (yInBlock == 7)
                     {
-                        if (!mBlock.ContainsKey(cellY))
-                            mBlock[cellY] = block;
+                        if (!mBlock.ContainsKey(blockIndex))
+                            mBlock[blockIndex] = block;
                     }
                 }
                 if (_error) {
@@ -244,7 +244,7 @@ namespace X.Projects.GWP
                 // After the eighth column of a band, every block in that band is complete. The
                 // band is written with its block numbers and then cleared, so only one band is
                 // held in memory.
-                if (block_xLarge == 7)
+                if (xInBlock == 7)
                 {
                     progressbars[1].Initialize(blockwidth);
                     int i = 0;
@@ -266,7 +266,7 @@ namespace X.Projects.GWP
                     Core.Client.FindForm<MapCompile>().Close();
                 });
             }
-            else if (!_error){
+            else{
                 FileStream sta, staidx;
                 StaticIdx staticidx;
                 StaticCell[] scells;
@@ -285,8 +285,8 @@ namespace X.Projects.GWP
                 sta = new FileStream(Path.Combine(map_path, string.Format("statics{0}.mul", m.MapID)), FileMode.Create);
                 Core.Client.WriteLine(Path.Combine(map_path, string.Format("statics{0}.mul", m.MapID)));
                 progressbars[0].Initialize(blockwidth);
-                block_xLarge = 0;
-                block_yLarge = 0;
+                xInBlock = 0;
+                yInBlock = 0;
                 progressbars[1].Initialize(1);
                 progressbars[1].PerformProgress(1);
                 // Index entries are written with x outer and y inner, matching the block numbering
@@ -354,9 +354,9 @@ namespace X.Projects.GWP
             terra = new Terra(terra);
             terraform.MapInfo = m;
             terraform = new Terraform(terraform);
-            string _Path = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Projects), m.MapName);
-            string oP = Path.Combine(_Path, m.MapID.ToString());
-            Manager.EnsureDirectory(oP);
+            string projectPath = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Projects), m.MapName);
+            string mapPath = Path.Combine(projectPath, m.MapID.ToString());
+            Manager.EnsureDirectory(mapPath);
             #region TerraBMP
             int width = m.Width;
             terra.Image = new Bitmap(width, m.Height, PixelFormat.Format8bppIndexed);
@@ -371,10 +371,9 @@ namespace X.Projects.GWP
             Core.Client.WriteLine(Utility.CompletedTimeStamp(sw));
             Core.Client.WriteLine();
             Core.Client.WriteLine("Saving Terrain.bmp ...");
-            terra.Image.Save(Path.Combine(oP, "Terrain.bmp"), ImageFormat.Bmp);
+            terra.Image.Save(Path.Combine(mapPath, "Terrain.bmp"), ImageFormat.Bmp);
             terra.Image.Dispose();
             #endregion
-            width = m.Width;
             terraform.Image = new Bitmap(width, m.MapSize.Height, PixelFormat.Format8bppIndexed);
             terraform.Image.Palette = Core.AltitudeCollection.GetPalette();
             d = terraform.Image.LockBits(r, ImageLockMode.ReadWrite, PixelFormat.Format8bppIndexed);
@@ -385,7 +384,7 @@ namespace X.Projects.GWP
             Core.Client.WriteLine(Utility.CompletedTimeStamp(sw));
             Core.Client.WriteLine();
             Core.Client.WriteLine("Saving Altitude.bmp ...");
-            terraform.Image.Save(Path.Combine(oP, "Altitude.bmp"), ImageFormat.Bmp);
+            terraform.Image.Save(Path.Combine(mapPath, "Altitude.bmp"), ImageFormat.Bmp);
             terraform.Image.Dispose();
             terra.Dispose();
             terraform.Dispose();

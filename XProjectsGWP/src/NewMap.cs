@@ -187,12 +187,12 @@ namespace X.Projects.GWP
         {
             // Null entries in the terrain collection are skipped so the owner-draw handler never
             // has to cast a null.
-            foreach (Terrain _terrain in Core.TerrainCollection.Terrains)
-                if (_terrain != null)
-                    x_TerrainList.Items.Add(_terrain);
+            foreach (Terrain terrain in Core.TerrainCollection.Terrains)
+                if (terrain != null)
+                    x_TerrainList.Items.Add(terrain);
 
-            foreach (MapInfo _mapinfo in Core.DefaultMaps)
-                _MapList.Items.Add(_mapinfo);
+            foreach (MapInfo mapInfo in Core.DefaultMaps)
+                _MapList.Items.Add(mapInfo);
         }
 
         #endregion
@@ -205,9 +205,7 @@ namespace X.Projects.GWP
             // to draw.
             if (e.Index == -1) return;
             
-            var t = x_TerrainList.Items[e.Index];
-            var m = (Terrain)t;
-            m.DrawGraphicList(e);
+            ((Terrain)x_TerrainList.Items[e.Index]).DrawGraphicList(e);
         }
 
         /// <summary>
@@ -234,9 +232,6 @@ namespace X.Projects.GWP
              */
             if (x_TerrainList.SelectedItem != null)
             {
-                var name = x_ProjectNameBox.Text;
-                string path = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.Projects), name);
-
                 // Map size is stored in pixels, 8 per block, so the default 896 x 512 blocks gives
                 // 7168 x 4096. The ID spinner stops at 65535, so the UInt16 conversion cannot
                 // overflow.
@@ -268,14 +263,14 @@ namespace X.Projects.GWP
 
                         // GetTerrain marshals to the UI thread, because the combo box's selection is
                         // read from a worker thread here.
-                        var m = new Map(GetTerrain().ID, x_DungeonArea.Checked);
-                        var a = new Map();
+                        var terra = new Map(GetTerrain().ID, x_DungeonArea.Checked);
+                        var terraform = new Map();
 
                         #region Creating Project Map
 
                         // Both maps are passed by ref, so the compiler may replace them, and the
                         // progress bar goes in as a one-element array.
-                        Core.Compiler.CreateProject(new[] {m_ProgressBar}, _NewMap, ref m, ref a, m_KeyColor.Checked);
+                        Core.Compiler.CreateProject(new[] {m_ProgressBar}, _NewMap, ref terra, ref terraform, m_KeyColor.Checked);
 
                         #endregion
 

@@ -40,7 +40,7 @@ namespace X.Projects.GWP
 
             Core.Client = new Client();
             Core.Compiler = new Compiler();
-            Core.Compiler.IntializeCompiler();
+            Core.Compiler.InitializeCompiler();
 
             Core.TerrainCollection = new TerrainCollection();
             Core.TerrainCollection.Load(parse);

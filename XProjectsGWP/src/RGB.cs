@@ -96,9 +96,7 @@ namespace X.Projects.GWP
 		public void SaveACOText(BinaryWriter aco, RGBType t)
 		{
 			byte z = 0;
-            z = 0;
             aco.Write(z);
-            z = 0;
             aco.Write(z);
             aco.Write(x_Red);
             aco.Write(x_Red);
@@ -106,7 +104,6 @@ namespace X.Projects.GWP
             aco.Write(x_Green);
             aco.Write(x_Blue);
             aco.Write(x_Blue);
-            z = 0;
             aco.Write(z);
             aco.Write(z);
             // These two zeros together with the next two bytes form a 4-byte big-endian length;
@@ -150,9 +147,7 @@ namespace X.Projects.GWP
 		public void SaveACO(BinaryWriter aco)
 		{
 			byte z = 0;
-            z = 0;
             aco.Write(z);
-            z = 0;
             aco.Write(z);
             aco.Write(x_Red);
             aco.Write(x_Red);
@@ -160,7 +155,6 @@ namespace X.Projects.GWP
             aco.Write(x_Green);
             aco.Write(x_Blue);
             aco.Write(x_Blue);
-            z = 0;
             aco.Write(z);
             aco.Write(z);
 		}
@@ -283,9 +277,9 @@ namespace X.Projects.GWP
 		// Image Handling
 		public unsafe void ToPixel(ref byte* pixel, int x, int y, int stride)
 		{
-			pixel[x+2 + (y * stride)] = (byte)x_Red;
-			pixel[x+1 + (y * stride)] = (byte)x_Green;
-			pixel[x + (y * stride)] = (byte)x_Blue;
+			pixel[x+2 + (y * stride)] = x_Red;
+			pixel[x+1 + (y * stride)] = x_Green;
+			pixel[x + (y * stride)] = x_Blue;
 		}
 		public static unsafe RGB FromPixel(byte* pixel, int x, int y, int stride)
 		{

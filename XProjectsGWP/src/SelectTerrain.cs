@@ -76,11 +76,9 @@ namespace X.Projects.GWP
             x_TerrainList.Items.Clear();
             x_TerrainList.BeginUpdate();
 
-            int index = 0;
             foreach (Terrain terrain in Core.TerrainCollection.Terrains)
             {
                 x_TerrainList.Items.Add(terrain);
-                ++index;
             }
 
             x_TerrainList.EndUpdate();

@@ -53,7 +53,7 @@ namespace X.Projects.GWP.Transitions
                 // The grey level equals the ID. For example, ID 16 gets Z -112 and colour
                 // (16,16,16), and ID 255 gets Z 127 and (255,255,255).
                 for (int z = StartZ; z <= EndZ; z++, ID++)
-                    Core.AltitudeCollection[(byte)ID] = new Altitude((byte)ID, (short)((sbyte)z), Color.FromArgb(ID, ID, ID));
+                    Core.AltitudeCollection[(byte)ID] = new Altitude((byte)ID, (short)z, Color.FromArgb(ID, ID, ID));
 
 
                 Manager.XmlSerialize<AltitudeCollection>(p, Core.AltitudeCollection);
@@ -64,11 +64,11 @@ namespace X.Projects.GWP.Transitions
 
         public void Load(Parse p)
         {
-            string p1 = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.System), "Altitudes.xml");
+            string file = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.System), "Altitudes.xml");
     
-            CheckAltitudes(p1, p);
+            CheckAltitudes(file, p);
 
-            AltitudeCollection altitudes = Manager.XmlDeserialize<AltitudeCollection>(p1);
+            AltitudeCollection altitudes = Manager.XmlDeserialize<AltitudeCollection>(file);
 
             // Every slot is reset first, so IDs missing from the file end up as placeholders. If
             // an ID appears twice, the later entry wins.
@@ -88,11 +88,11 @@ namespace X.Projects.GWP.Transitions
             Core.Client.Write("Saving Altitude.aco & Altitude.act ...");
 
 
-            ColorPalette c = GetPalette();
+            ColorPalette palette = GetPalette();
 
             // An 8bpp palette has 256 entries, so the list has one slot per ID and a.ID indexes it
             // directly.
-            for (int i = 0; i < c.Entries.Length; i++)
+            for (int i = 0; i < palette.Entries.Length; i++)
                 aco_text.Add(RGBText.Set(Color.Black, "", 256));
 
             foreach (Altitude a in _Altitudes)

@@ -40,21 +40,17 @@ namespace X.Projects.GWP.Transitions
 				{
 					Core.TerrainCollection[(byte)i] = new Terrain("-Empty-", (byte)i, 0, System.Drawing.Color.FromArgb(0, 0, 0), false);
 				}
-				for (int i = 0; i < 256; i++)
-				{
-					Core.TerrainCollection[(byte)i] = new Terrain("-Empty-", (byte)i, 0, System.Drawing.Color.FromArgb(0, 0, 0), false);
-				}
 				Manager.XmlSerialize<TerrainCollection>(f, Core.TerrainCollection);
 			}
 		}
 		
 		public void Load(Parse p)
 		{
-			string ff = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.System), "Terrains.xml");
+			string file = Path.Combine(Manager.GetDirectoryPath(GManagerGroup.System), "Terrains.xml");
 			
-			CheckTerrains(ff, p);
+			CheckTerrains(file, p);
 			
-			TerrainCollection e = Manager.XmlDeserialize<TerrainCollection>(ff);
+			TerrainCollection loaded = Manager.XmlDeserialize<TerrainCollection>(file);
 			
 			// Every slot is reset first, so any ID the file lacks ends up "-Empty-" instead of
 			// keeping an earlier value.
@@ -66,9 +62,9 @@ namespace X.Projects.GWP.Transitions
 			
 			// Entries go to the slot named by their own ID, not by file order. A later entry with
 			// the same ID overwrites an earlier one.
-			for (int i = 0; i < e.Terrains.Length; i++)
+			for (int i = 0; i < loaded.Terrains.Length; i++)
 			{
-				Core.TerrainCollection[e.Terrains[i].ID] = e.Terrains[i];
+				Core.TerrainCollection[loaded.Terrains[i].ID] = loaded.Terrains[i];
 			}
 		}
 		
@@ -95,23 +91,23 @@ namespace X.Projects.GWP.Transitions
 
 		public void SavePS()
 		{
-			List<RGBText> b = new List<RGBText>();
+			List<RGBText> swatches = new List<RGBText>();
 			
 			Core.Client.Write("Saving Terrain.aco & Terrain.act ...");
 			
-			ColorPalette k = this.GetPalette();
+			ColorPalette palette = this.GetPalette();
 			// One "-Empty-" placeholder for each palette entry, which is 256 for an 8bpp palette.
 			// Each terrain then overwrites the slot of its ID. Altitude 256 means no altitude.
-			for (int i = 0; i < k.Entries.Length; i++)
+			for (int i = 0; i < palette.Entries.Length; i++)
 			{
-				b.Add(RGBText.Set(Color.Black, "-Empty-", 256));
+				swatches.Add(RGBText.Set(Color.Black, "-Empty-", 256));
 			}
 			foreach(Terrain t in this._Terrains)
 			{
-				b[t.ID] = RGBText.Set(t.Color, t.Name, 256);
+				swatches[t.ID] = RGBText.Set(t.Color, t.Name, 256);
 			}
 			
-			SaveACO("Terrain", b, RGBType.Terra);
+			SaveACO("Terrain", swatches, RGBType.Terra);
 			Core.Client.WriteLine("Done...");
 		}
 		/// <summary>
@@ -154,7 +150,6 @@ namespace X.Projects.GWP.Transitions
 			byte z = 0;
 			
 			// Header Start
-			z = 0;
 			// Version 1 section: a 2-byte big-endian version, then a 2-byte big-endian count.
 			aco.Write(z);
 			z = 1;
@@ -190,11 +185,11 @@ namespace X.Projects.GWP.Transitions
 		{
 			get
 			{
-				return this._Terrains[(int)index];
+				return this._Terrains[index];
 			}
 			set
 			{
-				this._Terrains[(int)index] = value;
+				this._Terrains[index] = value;
 			}
 		}
 		[XmlArray, XmlArrayItem("Terrain")] 
