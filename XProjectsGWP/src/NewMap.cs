@@ -314,10 +314,10 @@ namespace X.Projects.GWP
         {
             // An empty name gives "Terrain" and "Altitude"; a name like "Foo" gives "Foo
             // [Terrain]" and "Foo [Altitude]".
-            var flag = x_ProjectNameBox.Text == "" || x_ProjectNameBox.Text == null;
+            var noName = x_ProjectNameBox.Text == "" || x_ProjectNameBox.Text == null;
 
-            TerraformMap = $"{x_ProjectNameBox.Text}{(flag ? "Terrain" : " [Terrain]")}";
-            AltitudeMap = $"{x_ProjectNameBox.Text}{(flag ? "Altitude" : " [Altitude]")}";
+            TerraformMap = $"{x_ProjectNameBox.Text}{(noName ? "Terrain" : " [Terrain]")}";
+            AltitudeMap = $"{x_ProjectNameBox.Text}{(noName ? "Altitude" : " [Altitude]")}";
         }
 
         private void NewMap_FormClosing(object sender, FormClosingEventArgs e)
@@ -339,13 +339,13 @@ namespace X.Projects.GWP
             if (_MapList.SelectedIndex <= -1)
                 return;
 
-            var obj = (MapInfo)_MapList.SelectedItem;
+            var preset = (MapInfo)_MapList.SelectedItem;
 
             // Setting these raises ValueChanged, which refreshes the pixel-size label. A preset
             // outside the spinners' ranges (ID 0–65535, width 2–8191, height 1–8191) throws here.
-            x_MapID.Value = obj.MapID;
-            x_Width.Value = obj.BlockWidth;
-            x_Height.Value = obj.BlockHeight;
+            x_MapID.Value = preset.MapID;
+            x_Width.Value = preset.BlockWidth;
+            x_Height.Value = preset.BlockHeight;
         }
 
         #endregion
